@@ -4,6 +4,10 @@ using System;
 [Serializable]
 public partial class UnderWater : MonoBehaviour
 {
+	public float WaterLevel;
+	private bool isUnderWater;
+	private Color NormalColor;
+	private Color UnderWaterColor;
 
 	public UnderWater() {
 	}
