@@ -10,23 +10,23 @@ public static class Program {
 
 	static GameObject[] Build(int level) {
 		if (level == 0)
-			return Placeholders(new GameObject("menu", new AnimatedGifDrawer(), new StartAppBackPlugin(), new Demo()));
+			return new[] { new GameObject("menu", new AnimatedGifDrawer(), new StartAppBackPlugin(), new Demo()) };
 		if (level == 1)
-			return Placeholders(new GameObject("levelselect", new levelselectmenu {
+			return new[] { new GameObject("levelselect", new levelselectmenu {
 				b1a = 50, b1b = 100, b2a = 300, b2b = 100, b3a = 550, b3b = 100,
-				b4a = 50, b4b = 300, b5a = 300, b5b = 300, b6a = 550, b6b = 300 }));
+				b4a = 50, b4b = 300, b5a = 300, b5b = 300, b6a = 550, b6b = 300 }) };
 		var water = new GameObject("water");
 		var fish = new GameObject("fish", new CharacterController(), new Rigidbody(),
 			new FishEating { TotalTime = 60, water = water }, new level1complete { TotalTime = 60, water = water },
 			new MoveForwardAuto(), new UnderWater { WaterLevel = 0 });
 		fish.transform.position = new Vector3(0, 1, 0);
 		var food = Enumerable.Range(1, 10).Select(n => new GameObject("food" + n) { tag = "Food" });
-		return Placeholders(new[] { fish, water }.Concat(food).ToArray());
+		return new[] { fish, water }.Concat(food).ToArray();
 	}
 
 	/// <summary>Every public art field left empty in the inspector gets a blank placeholder named
 	/// after the field.</summary>
-	static GameObject[] Placeholders(params GameObject[] objects) {
+	static GameObject[] Placeholders(GameObject[] objects) {
 		foreach (var c in objects.SelectMany(o => o.components))
 			foreach (var f in c.GetType().GetFields())
 				if (f.GetValue(c) == null && f.FieldType.IsSubclassOf(typeof(Object))) {
@@ -40,7 +40,7 @@ public static class Program {
 	/// <summary>Starts the player in the first scene.</summary>
 	public static void Start() {
 		Player.levels = Levels;
-		Player.build = Build;
+		Player.build = level => Placeholders(Build(level));
 		Player.Load(0);
 	}
 

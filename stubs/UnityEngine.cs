@@ -72,7 +72,7 @@ public static class Screen {
 public enum KeyCode { Escape }
 public static class Input {
 	public static bool GetKey(string name) => name == Player.key;
-	public static bool GetKeyDown(string name) => name == Player.key;
+	public static bool GetKeyDown(string name) => GetKey(name);
 	public static bool GetKeyDown(KeyCode key) => GetKey(key.ToString().ToLower());
 	public static bool GetKeyUp(KeyCode key) => GetKey(key.ToString().ToLower());
 }
