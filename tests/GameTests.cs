@@ -19,6 +19,7 @@ public class GameTests {
 		Time.timeScale = 1;
 		RenderSettings.fog = false;
 		Player.quit = false;
+		levelselectmenu.levelcompleted = 0;
 		Program.Start();
 	}
 
@@ -110,6 +111,8 @@ public class GameTests {
 		Assert.Contains("Ad: AdMob interstitial", Play("click 700 100", "look"));
 		Assert.Equal(0, Time.timeScale);
 		Assert.Contains("Button Resume 210,260,120,150", Player.drawn);
+		Assert.DoesNotContain("Button Pause 690,80,100,100", Player.drawn);
+		Assert.DoesNotContain("Ad: AdMob interstitial", Play("click 700 100"));
 		Play("click 345 270", "look");
 		Assert.Equal(1, Time.timeScale);
 		Assert.Contains(Player.objects, o => o.name == "food1");
@@ -143,14 +146,18 @@ public class GameTests {
 		var s = Play(Enumerable.Range(1, 7).Select(n => "hit food" + n).Append("look").ToArray());
 		Assert.DoesNotContain("Box LevelCompleted 200,200,400,200", Player.drawn);
 		Assert.Equal(1, Time.timeScale);
-		s = Play("hit food8", "hit food9", "look");
+		s = Play("hit food8");
+		Assert.Contains("Label HealthBar8 550,0,250,60", Player.drawn);
+		s += Play("hit food9", "look");
 		Assert.Equal(1, Count(s, "Ad: Unity interstitial"));
 		Assert.Equal(0, Time.timeScale);
 		Assert.Contains("Box LevelCompleted 200,200,400,200", Player.drawn);
-		Assert.Contains("Label HealthBar8 550,0,250,60", Player.drawn);
+		Assert.DoesNotContain("Button Pause 690,80,100,100", Player.drawn);
 		Play("click 440 270", "look");
 		Assert.Equal("level2", Scene);
 		Assert.Equal(1, Time.timeScale);
+		Play("key escape", "click 475 270", "click 100 450", "click 310 110");
+		Assert.Equal("level2", Scene);
 	}
 
 	[Fact]

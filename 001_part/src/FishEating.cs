@@ -67,7 +67,9 @@ public class FishEating : MonoBehaviour {
 		{
 			timer=0;
 		}
-		showgui=true;
+		// Time is frozen only under the pause dialog and the end screens, which hide the HUD.
+		if(Time.timeScale>0)
+			showgui=true;
 	}
 	void SetScore()
 	{

@@ -25,6 +25,7 @@ public class level1complete : FishEating {
 			maxscore=8;
 		if(score>=maxscore)
 		{
+			levelselectmenu.levelcompleted=level-1;
             
 			// OnGUI runs several times per frame, so isads limits the interstitial to once per
 			// scene load.

@@ -4,8 +4,8 @@ using UnityEngine;
 /// Level-select screen; bNa and bNb are the x and y of each level button, set in the inspector.
 /// </summary>
 public class levelselectmenu : MonoBehaviour {
-	Font f;
-	GUISkin newskin;
+	public Font f;
+	public GUISkin newskin;
 	public GUIStyle style;
 	public Texture Locked;
 	public Texture ButtonLevel1;
@@ -26,7 +26,8 @@ public class levelselectmenu : MonoBehaviour {
 	public float b5b;
 	public float b6a;
 	public float b6b;
-	int levelcompleted;
+	// Static, so it survives scene loads; level1complete sets it when a level is won.
+	public static int levelcompleted;
 	void Start () {
         AdsManager.ShowBanner();
         // Entering this screen shows both a banner and an AdMob interstitial.
