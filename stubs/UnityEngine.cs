@@ -129,6 +129,7 @@ public static class Player {
 	public static void Load(int index) {
 		Application.loadedLevel = index;
 		objects = build(index).ToList();
+		started.Clear();
 		Send(Scripts(), "Awake");
 	}
 	public static List<Component> Scripts() => objects.SelectMany(o => o.components).ToList();
