@@ -47,10 +47,9 @@ public class level1complete : FishEating {
 			}
 			if(GUI.Button(new Rect(230,60,120,150),Next))
 			{
-				int level1=Application.loadedLevel;
 				paused=false;
                 // Next loads the following build index.
-                Application.LoadLevel(level1+1);
+                Application.LoadLevel(level+1);
                 
 			}
 			// Time stays frozen until Replay or Next is clicked.
