@@ -56,7 +56,7 @@ public class FishEating : MonoBehaviour {
         timer=TotalTime - Time.deltaTime;
 	    TotalTime=timer;
 		SetTimer();
-		SetScore();
+		HideWater();
 		TimerGUI.text=timer.ToString("0")+" sec";
 		ScoreGUI.text="Score: "+score.ToString();
 	}
@@ -71,7 +71,7 @@ public class FishEating : MonoBehaviour {
 		if(Time.timeScale>0)
 			showgui=true;
 	}
-	void SetScore()
+	void HideWater()
 	{
 		// The water object is hidden once under 58 seconds remain; with a 60-second start that is
 		// about 2 seconds in.
